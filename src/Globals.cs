@@ -1225,7 +1225,7 @@ public class Globals : MonoBehaviour
 	
 	if(bgEffect != null)
 	{
-		bgEffect.volume = SoundFxValue;
+		bgEffect.volume = SoundFxValue / 100.0f;
 	}
 	
 	if(bCoinBuyed == true)
