@@ -859,7 +859,7 @@ public class Globals : MonoBehaviour
 		currloadingLiga = liga;
 		bAssetsBeginLoading = true;
       	yield return StartCoroutine(AssetBundleManager.downloadAssetBundle(url, 6, alsoFelirat));
-        bundle = AssetBundleManager.getAssetBundle (url, version);
+        bundle = AssetBundleManager.getAssetBundle (url, 6);
         bAssetsLoaded = true;
         currentAssetsUrl = url;
 		if(alsoFelirat != null )
