@@ -566,14 +566,12 @@ public class MainMenu : MonoBehaviour
 	
 	void OnMode_XXL()
 	{
-		// Unlike the other OnMode_* handlers, the league is set before the guard checks, so
-		// CurrentLiga changes to 5 even when the click is then ignored.
-		mGlobals.CurrentLiga = 5;
 		if (mGlobals.bMessagePanelOpened) return;
 		if (mGlobals.bAssetsBeginLoading)
 		{
 			return;
 		}
+		mGlobals.CurrentLiga = 5;
 		
 		
 		if (!mGlobals.bPracticeModeEnabled)

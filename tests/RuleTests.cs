@@ -54,14 +54,16 @@ public class RuleTests : MenuTest
 	[Fact]
 	public void WithoutNetworkOrPackTheMessageBoxSaysWhyAndLeaguesWaitForItsClose()
 	{
+		globals.LeagueLock[4] = 1;
 		Press("OnClick_Play", "OnClick_Gspanel_League");
 		Environment.SetEnvironmentVariable("UNITY_REACHABILITY", "NotReachable");
 		Press("OnMode_Novice");
 		Assert.True(Shown("MessagePanel"));
 		Assert.Equal("No Internet access! Please try again later.", Message);
 		Environment.SetEnvironmentVariable("UNITY_REACHABILITY", null);
-		Press("OnMode_Novice");
+		Press("OnMode_Novice", "OnMode_XXL");
 		Assert.DoesNotContain("WWW", Log);
+		Assert.Equal(1, globals.CurrentLiga);
 		Press("MessagePanelClose");
 		Assert.False(Shown("MessagePanel"));
 		Environment.SetEnvironmentVariable("UNITY_PACK_FOLDER", Path.GetDirectoryName(saveFile));
