@@ -362,7 +362,8 @@ public class Globals : MonoBehaviour
 		GoogleIABManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
 		
 		//Ending the monetization methods
-		FlurryAndroid.onEndSession();
+		if (instance == this)
+			FlurryAndroid.onEndSession();
 		
  		Debug.Log("C#: Disabling and removing Tapjoy Events");
 		TapjoyPlugin.connectCallSucceeded -= HandleTapjoyConnectSuccess;

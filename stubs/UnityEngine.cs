@@ -48,7 +48,9 @@ namespace UnityEngine
 			if (component is MonoBehaviour && activeInHierarchy)
 			{
 				Engine.Send(component, "Awake");
-				Engine.Send(component, "OnEnable");
+				// Unity's Destroy waits for the frame's end, with OnEnable then OnDisable; this one is at once.
+				if (activeInHierarchy)
+					Engine.Send(component, "OnEnable");
 			}
 			return component;
 		}

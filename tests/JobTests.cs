@@ -279,6 +279,9 @@ public class JobTests : MenuTest
 		Restart(g => g.bNextLigaReturn = true);
 		Assert.Equal("LEAGUE_PANEL", scene.State);
 		Assert.False(globals.bNextLigaReturn);
+		Application.LoadLevel("liga1_level01");
+		new MenuScene();
+		Assert.DoesNotContain("FlurryAndroid.onEndSession", Log);
 	}
 
 	[Fact]
