@@ -34,7 +34,7 @@ public static class AssetBundleManager
 					label.text = www.error;
 				yield break;
 			}
-			// A resume restarts a running download: the bundle that arrived first is the one kept.
+			// A pack that another download brought in meanwhile is kept.
 			if (!bundles.ContainsKey(key))
 				bundles.Add(key, www.assetBundle);
 		}

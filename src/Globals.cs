@@ -903,6 +903,7 @@ public class Globals : MonoBehaviour
 	        if (bundle == null)
 	        {
 				
+	            StopAllCoroutines();
 	            StartCoroutine(IELoadAssets(liga));
 	        }
 	        else
@@ -931,6 +932,7 @@ public class Globals : MonoBehaviour
 					{
 						DownloadScreen.SetActive(true);
 					}
+	            	StopAllCoroutines();
 	            	StartCoroutine(IELoadAssets(liga));
 				}
 				else

@@ -92,6 +92,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
 	public sealed class Coroutine
@@ -304,6 +305,11 @@ namespace UnityEngine
 			coroutines.Add(coroutine);
 			Step(coroutine);
 			return coroutine;
+		}
+
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			coroutines.RemoveAll(c => ReferenceEquals(c.owner, owner));
 		}
 
 		static void Step(Coroutine coroutine)

@@ -73,14 +73,18 @@ public class RuleTests : MenuTest
 	}
 
 	[Fact]
-	public void AResumeDuringADownloadCarriesItOn()
+	public void AResumeRestartsADownloadThatThePauseBroke()
 	{
 		Press("OnClick_Play", "OnClick_Gspanel_League");
+		Environment.SetEnvironmentVariable("UNITY_PACK_FOLDER", Path.GetDirectoryName(saveFile));
 		scene.menu.gameObject.SendMessage("OnMode_Novice");
+		Frames(1);
 		Engine.Pause(true);
+		Environment.SetEnvironmentVariable("UNITY_PACK_FOLDER", null);
 		Engine.Pause(false);
 		scene.Run();
 		Assert.Equal(2, Count("WWW.LoadFromCacheOrDownload"));
+		Assert.False(Shown("MessagePanel"));
 		Assert.Equal("LEVEL_BY_LEVEL", scene.State);
 		Assert.Equal(3, globals.loadedgameLeague[0]);
 		Assert.False(globals.bAssetsBeginLoading);
