@@ -861,7 +861,7 @@ public class Globals : MonoBehaviour
 		bAssetsBeginLoading = true;
       	yield return StartCoroutine(AssetBundleManager.downloadAssetBundle(url, 6, alsoFelirat));
         bundle = AssetBundleManager.getAssetBundle (url, 6);
-        bAssetsLoaded = true;
+        bAssetsLoaded = bundle != null;
         currentAssetsUrl = url;
 		if(alsoFelirat != null )
 		{
@@ -871,7 +871,8 @@ public class Globals : MonoBehaviour
 		if(DownloadScreen != null)
 		{
 			DownloadScreen.SetActive(false);
-			loadedgameLeague[liga-1] = 3;
+			if (bAssetsLoaded)
+				loadedgameLeague[liga-1] = 3;
 		}
 		bAssetsBeginLoading = false;
 		currloadingLiga = -1;

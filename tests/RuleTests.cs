@@ -70,6 +70,8 @@ public class RuleTests : MenuTest
 		Press("OnMode_Novice");
 		Assert.True(Shown("MessagePanel"));
 		Assert.Contains("liga01.unity3d", Message);
+		Assert.Equal("LEAGUE_PANEL", scene.State);
+		Assert.Equal(0, globals.loadedgameLeague[0]);
 	}
 
 	[Fact]
