@@ -34,9 +34,7 @@ public static class AssetBundleManager
 					label.text = www.error;
 				yield break;
 			}
-			// A pack that another download brought in meanwhile is kept.
-			if (!bundles.ContainsKey(key))
-				bundles.Add(key, www.assetBundle);
+			bundles.Add(key, www.assetBundle);
 		}
 		if (label != null)
 			label.text = "Select your truck to play";
