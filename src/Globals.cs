@@ -1310,11 +1310,11 @@ public class Globals : MonoBehaviour
 	{
 		if(bAssetsLoaded == false)
 		{
-			GameObject objHealth = GameObject.Find("DProgressBar");
-			if(objHealth != null)
+			GameObject objProgressBar = GameObject.Find("DProgressBar");
+			if(objProgressBar != null)
 	        {
-				UISlider health = objHealth.GetComponent<UISlider>();
-		        health.sliderValue = AssetBundleManager.GetDownloadPercent();	
+				UISlider progressBar = objProgressBar.GetComponent<UISlider>();
+		        progressBar.sliderValue = AssetBundleManager.GetDownloadPercent();	
 	        }
 		}
 	}

@@ -9,7 +9,7 @@ public class LevelByLevelButtonHelper : MonoBehaviour
 	public GameObject SelectedImage;
 	public GameObject[] Stars;
 	
-	public void setLevelbzlevelButtonState(bool bLocked, bool bSelected, int starNum)
+	public void setLevelByLevelButtonState(bool bLocked, bool bSelected, int starNum)
 	{
 		LockImage.SetActive(bLocked);
 		SelectedImage.SetActive(bSelected);

@@ -811,9 +811,9 @@ public class MainMenu : MonoBehaviour
 				accOnoff.GetComponent<SwichImage>().swichOn(mGlobals.player_EnableAccelerator);
 				
 				
-				GameObject kormonykOnoff =  GameObject.Find("kormanyOnOf");
-				if (kormonykOnoff)
-				kormonykOnoff.GetComponent<SwichImage>().swichOn(!mGlobals.player_EnableAccelerator);
+				GameObject kormanyOnoff =  GameObject.Find("kormanyOnOf");
+				if (kormanyOnoff)
+				kormanyOnoff.GetComponent<SwichImage>().swichOn(!mGlobals.player_EnableAccelerator);
 
 			}
 			
@@ -824,9 +824,9 @@ public class MainMenu : MonoBehaviour
 				accOnoff.GetComponent<SwichImage>().swichOn(mGlobals.player_EnableAccelerator);
 				
 				
-				GameObject kormonykOnoff =  GameObject.Find("kormanyOnOf");
-				if (kormonykOnoff)
-				kormonykOnoff.GetComponent<SwichImage>().swichOn(!mGlobals.player_EnableAccelerator);
+				GameObject kormanyOnoff =  GameObject.Find("kormanyOnOf");
+				if (kormanyOnoff)
+				kormanyOnoff.GetComponent<SwichImage>().swichOn(!mGlobals.player_EnableAccelerator);
 
 			}
 			
@@ -1229,7 +1229,7 @@ public class MainMenu : MonoBehaviour
 						}
 		
 						int starnum = mGlobals.gameLeagueStar[mGlobals.CurrentLiga-1,i];
-						lbhelper.setLevelbzlevelButtonState(bLocked,bSelected,starnum);
+						lbhelper.setLevelByLevelButtonState(bLocked,bSelected,starnum);
 					}
 					
 					
