@@ -120,18 +120,14 @@ public class Globals : MonoBehaviour
 					    {
 					        for (int i = 0; i < 10; i++)
 					        {
-						       int s = reader.ReadInt32();
-				               gameLeagueStar[k, i] = s;
+					            gameLeagueStar[k, i] = reader.ReadInt32();
 				            }
 				        }
 								
 						for (int i = 0; i < 5; i++)
 				        {
-						    int k = reader.ReadInt32();
-				            LeagueLock[i] = k;
-						
-					        k = reader.ReadInt32();
-				            loadedgameLeague[i] = k;
+				            LeagueLock[i] = reader.ReadInt32();
+				            loadedgameLeague[i] = reader.ReadInt32();
 				        }
 												
 						string strVal = reader.ReadString();
@@ -194,8 +190,7 @@ public class Globals : MonoBehaviour
 			    {
 			      for (int i = 0; i < 10; i++)
 				  {
-			         int s = gameLeague[k,i];
-                     writer.Write(s);
+                     writer.Write(gameLeague[k,i]);
 			      }
 			    }
 				
@@ -203,21 +198,17 @@ public class Globals : MonoBehaviour
 			    {
 					for (int i = 0; i < 10; i++)
 		    	  {
- 			         int s = gameLeagueStar[k,i];
-                     writer.Write(s);
+                     writer.Write(gameLeagueStar[k,i]);
 			      }
 			    }
 				
 				for (int k = 0; k < 5; k++)
 			    {
-				    int s = LeagueLock[k];
-                    writer.Write(s);
-					s = loadedgameLeague[k];
-                    writer.Write(s);
+                    writer.Write(LeagueLock[k]);
+                    writer.Write(loadedgameLeague[k]);
 			    }
 				
-				string Strs = "version 1.2";
-				writer.Write(Strs);
+				writer.Write("version 1.2");
 				writer.Write(bCoinBuyed);
 				writer.Write(userCoinNum);
 				writer.Flush();
@@ -237,8 +228,7 @@ public class Globals : MonoBehaviour
 
         Debug.Log(filePath);
 
-		FileInfo fileInfo = new FileInfo(filePath);
-		return fileInfo;
+		return new FileInfo(filePath);
 	}
 
 
@@ -866,7 +856,7 @@ public class Globals : MonoBehaviour
 		if(alsoFelirat != null )
 		{
 			if(alsoFelirat.text.Contains("Select your truck to play")==false)
-				ShowMessageBox(alsoFelirat.text.ToString());			
+				ShowMessageBox(alsoFelirat.text);			
 		}
 		if(DownloadScreen != null)
 		{
@@ -1145,7 +1135,6 @@ public class Globals : MonoBehaviour
 	
    void UpdateFlags()
    {	
-	bool	full=true;	
 	for (int j=0;j<5;j++)	
 	{		
 		for (int i=0;i<10;i++)		
@@ -1159,7 +1148,7 @@ public class Globals : MonoBehaviour
 					
 				} else				
 				{		gameLeague[j,i]=0;			
-					  full=false;}			
+					  }			
 			}			
 		}		
 	}	

@@ -90,8 +90,7 @@ public class MainMenu : MonoBehaviour
 	
 	public string GetLevelName(int liga,int level)
 	{
-		string shortname = string.Format("liga{0}_level{1:00}",liga,level);
-		return shortname;
+		return string.Format("liga{0}_level{1:00}",liga,level);
 	}
 	
 	
@@ -662,8 +661,7 @@ public class MainMenu : MonoBehaviour
 			{
 				// Sensitivity is stored as the raw 0–1 slider value, whereas music and sfx are
 				// stored scaled to 0–100.
-				float slidervalue = ss.sliderValue;
-				mGlobals.accSenssitivity  = slidervalue;
+				mGlobals.accSenssitivity  = ss.sliderValue;
 			}
 
 		}
@@ -677,9 +675,7 @@ public class MainMenu : MonoBehaviour
 			UISlider ss = go.GetComponent<UISlider>();
 			if (ss)
 			{
-				float slidervalue = ss.sliderValue * 100.0f;
-				
-				mGlobals.MusicValue = slidervalue;
+				mGlobals.MusicValue = ss.sliderValue * 100.0f;
 			}
 		}
 	}
@@ -693,9 +689,7 @@ public class MainMenu : MonoBehaviour
 			UISlider ss = go.GetComponent<UISlider>();
 			if (ss)
 			{
-				float slidervalue = ss.sliderValue * 100.0f;
-				
-				mGlobals.SoundFxValue = slidervalue;
+				mGlobals.SoundFxValue = ss.sliderValue * 100.0f;
 			}
 		}
 	}
@@ -912,7 +906,6 @@ public class MainMenu : MonoBehaviour
 							UIWidget wid = imgbutton.target;
 							if (wid)
 							{
-								Color tingColor= wid.color;
 								wid.color =  new Color(0.4f,0.4f,0.4f,1.0f);
 							}
 						}	
@@ -946,7 +939,6 @@ public class MainMenu : MonoBehaviour
 							UIWidget wid = imgbutton.target;
 							if (wid)
 							{
-								Color tingColor= wid.color;
 								wid.color =  new Color(0.4f,0.4f,0.4f,1.0f);
 							}
 						}
@@ -979,7 +971,6 @@ public class MainMenu : MonoBehaviour
 							UIWidget wid = imgbutton.target;
 							if (wid)
 							{
-								Color tingColor= wid.color;
 								wid.color =  new Color(0.4f,0.4f,0.4f,1.0f);
 							}
 						}					
@@ -1012,7 +1003,6 @@ public class MainMenu : MonoBehaviour
 							UIWidget wid = imgbutton.target;
 							if (wid)
 							{
-								Color tingColor= wid.color;
 								wid.color =  new Color(0.4f,0.4f,0.4f,1.0f);
 							}
 						}					
@@ -1045,7 +1035,6 @@ public class MainMenu : MonoBehaviour
 							UIWidget wid = imgbutton.target;
 							if (wid)
 							{
-								Color tingColor= wid.color;
 								wid.color =  new Color(0.4f,0.4f,0.4f,1.0f);
 							}
 						}					
@@ -1264,7 +1253,7 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	void UpdateGuiState()
 	{
-		if ((int) OldCurrentMenuState !=  (int) CurrentMenuState)
+		if (OldCurrentMenuState !=  CurrentMenuState)
 		{
 			
 			
