@@ -1238,7 +1238,7 @@ public class MainMenu : MonoBehaviour
 	bool isLockedLevel(int levelNum)
 	{
 		// The same zero-based lookup as the level list. levelNum ranges from 1 to 10, and
-		// CurreltLevel must already hold a valid league.
+		// CurrentLiga must already hold a valid league.
 		int gcstatus = mGlobals.gameLeague[mGlobals.CurrentLiga-1,levelNum-1];
 		if (gcstatus == 1)
 		{
